@@ -29,7 +29,10 @@ namespace NorreRex
     {
       try
       {
-        if (ParseArgs(args))
+        runGui = args.Length == 0;
+        if (runGui)
+          Application.Run(new _frmMain());
+        else if (ParseArgs(args))
         {
           Console.WriteLine("NorreRex.net v" + VERSION + " - Sam Carver");
 
@@ -267,6 +270,7 @@ namespace NorreRex
             {
             }
             AccountAddress = args[i + 1].Trim();
+            AccountPassword = args[i + 2];
           }
 
           if (args[i] == "ls")
@@ -363,6 +367,8 @@ namespace NorreRex
         {
         }
       }
+      else
+        MessageBox.Show(readme, "Command Line Howto");
     }
   }
 }
