@@ -22,12 +22,16 @@ namespace NorreRex.Tests
             StandIns.Received(0);
         }
 
-        string Run(params string[] args)
+        Process Start(params string[] args)
         {
             string exe = typeof(_frmMain).Assembly.Location;
-            var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
-                { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process p = Process.Start(psi))
+            return Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
+                { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true });
+        }
+
+        string Run(params string[] args)
+        {
+            using (Process p = Start(args))
             {
                 string output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
@@ -110,8 +114,7 @@ namespace NorreRex.Tests
             LoggedIn("ls");
             string pid = Path.Combine(dir, "127.0.0.1.47101");
             bool seen = false;
-            var psi = new ProcessStartInfo("mono", "\"" + typeof(_frmMain).Assembly.Location + "\" -p Home -m Evening --Concurrent") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process p = Process.Start(psi))
+            using (Process p = Start("-p", "Home", "-m", "Evening", "--Concurrent"))
                 while (!p.WaitForExit(5)) seen |= File.Exists(pid);
             Assert.IsTrue(seen);
             Assert.IsFalse(File.Exists(pid));
