@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO.Ports;
 using System.Windows.Forms;
@@ -59,7 +60,7 @@ namespace NorreRex
             Account a;
             if (File.Exists("NorreRex.data"))
             {
-                BinaryFormatter formatter = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter() { Binder = new AccountBinder() };
                 using (StreamReader sr = new StreamReader("NorreRex.data"))
                 {
                     try
@@ -87,6 +88,19 @@ namespace NorreRex
                 }
             }
             return a;
+        }
+    }
+
+    // Lets NorreRex.data hold only the account's own types and their lists.
+    class AccountBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type t = Type.GetType(typeName + ", " + assemblyName, true);
+            Type e = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : t;
+            if (e != typeof(string) && e.Assembly != typeof(Account).Assembly)
+                throw new SerializationException("NorreRex.data holds " + t.FullName);
+            return t;
         }
     }
 

@@ -194,8 +194,17 @@ namespace NorreRex
       {
         int wait = 10;
 
-        while (File.Exists(pidFile) == true)
+        while (true)
         {
+          try
+          {
+            File.Open(pidFile, FileMode.CreateNew).Close();
+            break;
+          }
+          catch (IOException)
+          {
+          }
+
           Thread.Sleep(500);
 
           wait--;
@@ -206,8 +215,6 @@ namespace NorreRex
             return false;
           }
         }
-
-        File.Create(pidFile).Close();
       }
 
       return true;

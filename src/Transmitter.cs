@@ -23,6 +23,7 @@ namespace NorreRex
       }
       remove
       {
+        _OnLogInfo -= value;
       }
     }
 

@@ -34,6 +34,7 @@ namespace NorreRex
        
         private void LoadSwitches()
         {
+            for (int i = pnlDevices.Controls.Count - 1; i >= 0; i--) pnlDevices.Controls[i].Dispose();
             pnlDevices.Controls.Clear();
             int vertPos = 10;
             if (Ac.Houses.Count == 0)

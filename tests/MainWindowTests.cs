@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -92,7 +94,7 @@ namespace NorreRex.Tests
         }
 
         [Test]
-        public void G1_G2_LogsInOnceThenStartsFromTheCache()
+        public void G1_G2_LogsInOnceThenStartsFromTheCache_WhenItHoldsAnAccountOnly()
         {
             Assert.IsTrue(File.Exists("NorreRex.data"));
             CollectionAssert.AreEqual(new[] { "Home Scene Evening", "Home Scene All Off", "Home Living Room Lamp", "Home Living Room Fan", "Home Kitchen Spots", "Cabin Scene Arrive", "Cabin Porch Light" },
@@ -102,6 +104,19 @@ namespace NorreRex.Tests
                 Answer(() => again.Show());
                 Assert.AreEqual(7, Get<Panel>(again, "pnlDevices").Controls.Count);
             }
+            using (var stream = File.Create("NorreRex.data")) new BinaryFormatter().Serialize(stream, new NotAnAccount());
+            using (var other = new _frmMain())
+                Answer(() => other.Show(), LogIn(CommandLineTests.Email, CommandLineTests.Password));
+            Assert.IsFalse(NotAnAccount.Made, "made from the cache");
+        }
+
+        [Serializable]
+        class NotAnAccount
+        {
+            public static bool Made;
+
+            [OnDeserializing]
+            void Making(StreamingContext context) { Made = true; }
         }
 
         [Test]
