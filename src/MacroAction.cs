@@ -21,7 +21,7 @@ namespace NorreRex
         public void Parse(XmlNode n)
         {
             Data = n.Attributes["data"].Value;
-            DeviceName = n.Attributes["deviceName"].Value.Trim(); ;
+            DeviceName = n.Attributes["deviceName"].Value.Trim();
             Action = n.Attributes["action"].Value.Trim();
             DeviceID = int.Parse(n.Attributes["deviceID"].Value.Trim());                        
         }

@@ -60,7 +60,7 @@ namespace NorreRex
 
           try
           {
-            h = ac.Houses.Cast<House>().Where(p => p.Name.ToUpper() == Property).First();
+            h = ac.Houses.Where(p => p.Name.ToUpper() == Property).First();
           }
           catch
           {
@@ -81,7 +81,7 @@ namespace NorreRex
 
             try
             {
-              m = h.Macros.Cast<Macro>().Where(mc => mc.Name.ToUpper() == Macro).First();
+              m = h.Macros.Where(mc => mc.Name.ToUpper() == Macro).First();
             }
             catch
             {
@@ -111,7 +111,7 @@ namespace NorreRex
 
             try
             {
-              r = h.Rooms.Cast<Room>().Where(rm => rm.Name.ToUpper() == Room).First();
+              r = h.Rooms.Where(rm => rm.Name.ToUpper() == Room).First();
             }
             catch
             {
@@ -127,7 +127,7 @@ namespace NorreRex
 
             try
             {
-              d = r.Devices.Cast<Device>().Where(dv => dv.Name.ToUpper() == Device).First();
+              d = r.Devices.Where(dv => dv.Name.ToUpper() == Device).First();
             }
             catch
             {
