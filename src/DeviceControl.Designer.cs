@@ -21,7 +21,7 @@ namespace NorreRex
             this.lblRoom = new System.Windows.Forms.Label();
             this.lblDevice = new System.Windows.Forms.Label();
             this.cmdOn = new System.Windows.Forms.Button();
-            this.cndOff = new System.Windows.Forms.Button();
+            this.cmdOff = new System.Windows.Forms.Button();
             this.cmdRun = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
@@ -63,17 +63,17 @@ namespace NorreRex
             this.cmdOn.UseVisualStyleBackColor = false;
             this.cmdOn.Click += new System.EventHandler(this.cmdOn_Click);
             // 
-            // cndOff
+            // cmdOff
             // 
-            this.cndOff.BackColor = System.Drawing.Color.MistyRose;
-            this.cndOff.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.cndOff.Location = new System.Drawing.Point(302, 7);
-            this.cndOff.Name = "cndOff";
-            this.cndOff.Size = new System.Drawing.Size(42, 21);
-            this.cndOff.TabIndex = 4;
-            this.cndOff.Text = "O&ff";
-            this.cndOff.UseVisualStyleBackColor = false;
-            this.cndOff.Click += new System.EventHandler(this.cndOff_Click);
+            this.cmdOff.BackColor = System.Drawing.Color.MistyRose;
+            this.cmdOff.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.cmdOff.Location = new System.Drawing.Point(302, 7);
+            this.cmdOff.Name = "cmdOff";
+            this.cmdOff.Size = new System.Drawing.Size(42, 21);
+            this.cmdOff.TabIndex = 4;
+            this.cmdOff.Text = "O&ff";
+            this.cmdOff.UseVisualStyleBackColor = false;
+            this.cmdOff.Click += new System.EventHandler(this.cmdOff_Click);
             // 
             // cmdRun
             // 
@@ -93,7 +93,7 @@ namespace NorreRex
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(this.cmdRun);
-            this.Controls.Add(this.cndOff);
+            this.Controls.Add(this.cmdOff);
             this.Controls.Add(this.cmdOn);
             this.Controls.Add(this.lblDevice);
             this.Controls.Add(this.lblRoom);
@@ -109,7 +109,7 @@ namespace NorreRex
         private System.Windows.Forms.Label lblRoom;
         private System.Windows.Forms.Label lblDevice;
         private System.Windows.Forms.Button cmdOn;
-        private System.Windows.Forms.Button cndOff;
+        private System.Windows.Forms.Button cmdOff;
         private System.Windows.Forms.Button cmdRun;
     }
 }

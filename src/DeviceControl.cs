@@ -53,7 +53,7 @@ namespace NorreRex
             }
         }
 
-        private void cndOff_Click(object sender, EventArgs e)
+        private void cmdOff_Click(object sender, EventArgs e)
         {
             if (! device.SwitchOff())
             {

@@ -154,7 +154,7 @@ namespace NorreRex
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "_frmMain";
             this.Text = "NorreRex";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this._frmMain_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.panel1.ResumeLayout(false);

@@ -18,7 +18,7 @@ namespace NorreRex
             InitializeComponent();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void _frmMain_Load(object sender, EventArgs e)
         {
              showLogToolStripMenuItem.Checked =  false;
              Ac = Account.Load(string.Empty, string.Empty, true);

@@ -134,7 +134,7 @@ namespace NorreRex.Tests
             DeviceControl lamp = Rows.First(r => r.Device != null && r.Device.Name == "Lamp");
             Answer(() => Click(form, "showLogToolStripMenuItem"), Box(text => { }));
             Click(lamp, "cmdOn");
-            Click(lamp, "cndOff");
+            Click(lamp, "cmdOff");
             CollectionAssert.AreEqual(new[] { "47101 01:01", "47101 01:02" }, StandIns.Received(2));
             Answer(() => Click(form, "showLogToolStripMenuItem"), Box(text =>
             {
